@@ -1,0 +1,10 @@
+using UnityEngine.SceneManagement;
+using UnityEngine;
+
+public class BackButton : MonoBehaviour
+{
+    public void BtnBack()
+    {
+        SceneManager.LoadScene("mainMenu");
+    }
+}
