@@ -1,0 +1,262 @@
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using UnityEngine.UI;
+using Xunit;
+
+// J6, J12 (automatic and tutorial doors), J8, J13, J14, J17
+public class GameTests : World
+{
+    [Fact]
+    public void CoinsCountWhenTheHeroTouchesThem()
+    {
+        Load("lvl1", () => Level());
+        var coin = Add<CoinLogic>("coin");
+        var other = Add<Collider2D>("rock");
+        Engine.Step(0.1f);
+        Touch(coin, other);
+        Engine.Step(0.1f);
+        Assert.True(coin.gameObject);
+        Assert.Equal("", texts["txtCoins"].text);
+        Touch(coin, hero.transform);
+        Engine.Step(0.1f);
+        Assert.False(coin.gameObject);
+        Assert.Equal("x1", texts["txtCoins"].text);
+        Assert.Single(Audio.played);
+        control.AddCoin();
+        Assert.Equal("x2", texts["txtCoins"].text);
+    }
+
+    [Fact]
+    public void ClockCountsAndTheRecordShowsForFiveSeconds()
+    {
+        PlayerPrefs.SetFloat("bestTimelvl1", 12.5f);
+        Load("lvl1", () => Level());
+        Run(1f);
+        Assert.StartsWith("00:01:", texts["txtTime"].text);
+        Assert.Equal("Target time: 00:12:50", texts["txtTargetTime"].text);
+        Assert.True(record.activeSelf);
+        Run(4.1f);
+        Assert.False(record.activeSelf);
+    }
+
+    [Fact]
+    public void NoRecordHidesItAndSpanishLabelsShow()
+    {
+        Spanish();
+        Load("lvl1", () => Level());
+        Assert.False(record.activeSelf);
+        Assert.Equal("Continuar", texts["txtContinue"].text);
+        Assert.Equal("Menu Principal", texts["txtMainMenu"].text);
+        PlayerPrefs.SetFloat("bestTimelvl1", 12.5f);
+        Load("lvl1", () => Level());
+        Assert.Equal("Mejor tiempo: 00:12:50", texts["txtTargetTime"].text);
+    }
+
+    [Fact]
+    public void AHitHurtsOnceASecond()
+    {
+        Load("lvl1", () => Level());
+        Run(1.1f);
+        var body = hero.GetComponent<SpriteRenderer>();
+        control.AddDamage(1);
+        control.AddDamage(1);
+        Assert.Equal(Color.red, body.color);
+        Assert.Equal(new[] { true, true, false }, System.Array.ConvertAll(hearts, h => h.activeSelf));
+        Assert.Single(Audio.played);
+        Run(1.1f);
+        Assert.Equal(Color.white, body.color);
+        control.AddDamage(1);
+        Assert.False(hearts[1].activeSelf);
+    }
+
+    [Fact]
+    public void DeathRestartsTheLevelAndShowsAnAdFromTheSecondOn()
+    {
+        var ads = Add<ControlAds>("ControlAds");
+        Engine.Set(ads, "intervalo", 10f);
+        Engine.Step(0.1f);
+        for (int death = 1; death <= 2; death++)
+        {
+            Load("lvl1", () => Level());
+            for (int i = 0; i < 3; i++)
+            {
+                Run(1.1f);
+                control.AddDamage(1);
+            }
+            Engine.Step(0.1f);
+            Assert.False(hero);
+            Assert.NotNull(GameObject.Find("deadHero(Clone)"));
+            Run(3.2f);
+            Assert.Equal(death == 1, ads.sePuedeMostrarAd);
+            Assert.Equal(death, PlayerPrefs.GetInt("cantidadMuertes"));
+            Assert.NotNull(GameObject.Find("hero"));
+        }
+        Run(10f);
+        Assert.True(ads.sePuedeMostrarAd);
+    }
+
+    [Fact]
+    public void WinningThroughTheExitDoor()
+    {
+        PlayerPrefs.SetInt("coins", 5);
+        Load("lvl1", () => Level());
+        var door = Add<DoorLogic>("door");
+        Run(2f);
+        control.AddCoin();
+        control.AddCoin();
+        Touch(door, hero.transform);
+        Engine.Step(0.1f);
+        Assert.False(hero);
+        Assert.True(victory.activeSelf);
+        Assert.False(controls.activeSelf);
+        Assert.StartsWith("Your time: 00:02:", texts["txtTimeFinal"].text);
+        Assert.Equal("Best time:00:00:-0", texts["txtTargetTimeFinal"].text);
+        Assert.Equal(new[] { true, true, false }, System.Array.ConvertAll(icons, i => i.activeSelf));
+        Assert.Equal(7, PlayerPrefs.GetInt("coins"));
+        Assert.InRange(PlayerPrefs.GetFloat("bestTimelvl1"), 2f, 2.2f);
+        control.NextLevel();
+        Engine.Step(0.1f);
+        Assert.Equal("loadingScreen", SceneManager.GetActiveScene().name);
+        Assert.Equal("lvlSelect", PlayerPrefs.GetString("nextLvl"));
+    }
+
+    [Theory]
+    [InlineData(1f, 1f)]
+    [InlineData(3f, 2f)]
+    public void ARecordIsKeptUnlessBeaten(float record, float best)
+    {
+        PlayerPrefs.SetFloat("bestTimelvl1", record);
+        Load("lvl1", () => Level());
+        Run(1.9f);
+        control.Ganar();
+        Assert.Equal(best, PlayerPrefs.GetFloat("bestTimelvl1"), 0.01f);
+    }
+
+    [Fact]
+    public void WinningInTheHubOnlySavesTimeAndCoins()
+    {
+        Load("lvlSelect", () => Level(true));
+        control.AddCoin();
+        control.Ganar();
+        Engine.Step(0.1f);
+        Assert.True(hero);
+        Assert.False(victory.activeSelf);
+        Assert.Equal(1, PlayerPrefs.GetInt("coins"));
+        Assert.NotEqual(0f, PlayerPrefs.GetFloat("bestTimelvlSelect"));
+    }
+
+    [Fact]
+    public void PauseStopsTimeUntilContinueOrMainMenu()
+    {
+        Load("lvl1", () => Level());
+        control.BtnPausa();
+        Run(1f);
+        Assert.True(pause.activeSelf);
+        Assert.Equal("00:00:10", texts["txtTime"].text);
+        control.BtnContinue();
+        Assert.False(pause.activeSelf);
+        Assert.Equal(1f, Time.timeScale);
+        control.BtnPausa();
+        control.BtnMainMenu();
+        Engine.Step(0.1f);
+        Assert.Equal(1f, Time.timeScale);
+        Assert.Equal("loadingScreen", SceneManager.GetActiveScene().name);
+        Assert.Equal("lvlSelect", PlayerPrefs.GetString("nextLvl"));
+    }
+
+    [Fact]
+    public void TheTutorialDoorEndsTheTutorial()
+    {
+        Load("lvl1", () => Level());
+        var door = Add<DoorLogic>("door");
+        Engine.Set(door, "tutorial", true);
+        Engine.Set(door, "nivel", "lvl2");
+        var (shown, normal) = Tutorial();
+        Assert.True(shown.activeSelf);
+        Assert.False(normal.activeSelf);
+        Touch(door, hero.transform);
+        Engine.Step(0.1f);
+        Assert.Equal("loadingScreen", SceneManager.GetActiveScene().name);
+        Assert.Equal("lvl2", PlayerPrefs.GetString("nextLvl"));
+        (shown, normal) = Tutorial();
+        Assert.False(shown.activeSelf);
+        Assert.True(normal.activeSelf);
+    }
+
+    static (GameObject, GameObject) Tutorial()
+    {
+        var tutorial = Add<ControlTutorial>("tutorialSwitch");
+        GameObject shown = new GameObject("tutorial"), normal = new GameObject("normal");
+        Engine.Set(tutorial, "tutorial", shown);
+        Engine.Set(tutorial, "normal", normal);
+        Engine.Step(0.1f);
+        return (shown, normal);
+    }
+
+    [Fact]
+    public void TheElderOpensTheGateForAHundredCoins()
+    {
+        PlayerPrefs.SetInt("coins", 120);
+        Load("lvlSelect", () => Level(true));
+        var (_, gate, text) = Elder();
+        Assert.Equal("N", text.text);
+        Assert.Equal(21, PlayerPrefs.GetInt("coins"));
+        Assert.Equal(21, control._coins);
+        Run(2f);
+        Assert.Equal("Now you can enter...", text.text);
+        Assert.True(gate.enabled);
+        Run(1.2f);
+        Assert.Equal("true", PlayerPrefs.GetString("zona2"));
+        Assert.False(gate.enabled);
+    }
+
+    [Fact]
+    public void TheElderTurnsAwayThePoorAndGreetsThePaid()
+    {
+        Spanish();
+        PlayerPrefs.SetInt("coins", 99);
+        var (elder, gate, text) = Elder();
+        Run(4f);
+        Assert.Equal("Anciano: Necesitas $100 para pasar...", text.text);
+        Assert.True(gate.enabled);
+        Assert.Equal(99, PlayerPrefs.GetInt("coins"));
+        PlayerPrefs.SetString("zona2", "true");
+        elder.SetActive(false);
+        elder.SetActive(true);
+        Run(3f);
+        Assert.Equal("Suerte en tu aventura...", text.text);
+        Assert.False(gate.enabled);
+    }
+
+    static (GameObject, Collider2D, Text) Elder()
+    {
+        var elder = Inactive("elder");
+        var talk = elder.AddComponent<ElderTalk>();
+        var gate = Add<Collider2D>("gate");
+        var text = Add<Text>("elderText");
+        Engine.Set(talk, "txtMensaje", text);
+        Engine.Set(talk, "_colliderViejo", gate);
+        elder.SetActive(true);
+        return (elder, gate, text);
+    }
+
+    [Fact]
+    public void EnemiesWalkTurnAtLimitsAndHurtTheHero()
+    {
+        Load("lvl1", () => Level());
+        var enemy = Add<EnemyLogic>("enemy", "enemy");
+        var anim = enemy.gameObject.AddComponent<Animator>();
+        var body = enemy.gameObject.AddComponent<Rigidbody2D>();
+        enemy.speed = 2f;
+        Engine.Set(enemy, "anim", anim);
+        Engine.Step(0.1f);
+        Assert.Equal(2f, body.velocity.x);
+        Assert.True(anim.GetBool("caminar"));
+        Touch(enemy, Add<Collider2D>("edge", "limite"));
+        Engine.Step(0.1f);
+        Assert.Equal(-2f, body.velocity.x);
+        Run(1f);
+        Touch(enemy, hero.transform, "OnTriggerStay2D");
+        Assert.False(hearts[2].activeSelf);
+    }
+}
