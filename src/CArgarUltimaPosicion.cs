@@ -8,7 +8,7 @@ public class CArgarUltimaPosicion : MonoBehaviour
     // Start is called before the first frame update
     void Start()
     {
-        string[] coords = PlayerPrefs.GetString("lastDoor").Split(',');
-        _player.position = new Vector3(int.Parse(coords[0]),int.Parse(coords[1]),int.Parse(coords[2]));    
+        string[] coords = PlayerPrefs.GetString(Constants.curDoorKeyName).Split(',');
+        _player.position = new Vector3(float.Parse(coords[0]),float.Parse(coords[1]),float.Parse(coords[2]));    
     }
 }

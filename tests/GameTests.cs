@@ -3,7 +3,7 @@ using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using Xunit;
 
-// J6, J12 (automatic and tutorial doors), J8, J13, J14, J17
+// J4, J6, J8, J12, J13, J14, J16, J17, J20
 public class GameTests : World
 {
     [Fact]
@@ -244,19 +244,129 @@ public class GameTests : World
     public void EnemiesWalkTurnAtLimitsAndHurtTheHero()
     {
         Load("lvl1", () => Level());
-        var enemy = Add<EnemyLogic>("enemy", "enemy");
-        var anim = enemy.gameObject.AddComponent<Animator>();
-        var body = enemy.gameObject.AddComponent<Rigidbody2D>();
-        enemy.speed = 2f;
-        Engine.Set(enemy, "anim", anim);
-        Engine.Step(0.1f);
+        var enemy = Enemy();
+        var body = enemy.GetComponent<Rigidbody2D>();
         Assert.Equal(2f, body.velocity.x);
-        Assert.True(anim.GetBool("caminar"));
+        Assert.True(enemy.GetComponent<Animator>().GetBool("caminar"));
         Touch(enemy, Add<Collider2D>("edge", "limite"));
         Engine.Step(0.1f);
         Assert.Equal(-2f, body.velocity.x);
         Run(1f);
         Touch(enemy, hero.transform, "OnTriggerStay2D");
         Assert.False(hearts[2].activeSelf);
+    }
+
+    // an enemy under a parent with an AudioSource, with a dead body that vanishes
+    EnemyLogic Enemy()
+    {
+        var enemy = Add<EnemyLogic>("enemy", "enemy");
+        enemy.transform.parent = Add<AudioSource>("enemies").transform;
+        enemy.gameObject.AddComponent<Rigidbody2D>();
+        enemy.gameObject.AddComponent<Collider2D>();
+        enemy.speed = 2f;
+        Engine.Set(enemy, "anim", enemy.gameObject.AddComponent<Animator>());
+        var remains = Inactive("deadEnemy");
+        remains.AddComponent<DestruirConTiempo>();
+        Engine.Set(enemy, "deadBody", remains);
+        Engine.Set(enemy, "sonidoMorir", new AudioClip());
+        Engine.Step(0.1f);
+        return enemy;
+    }
+
+    [Fact]
+    public void AThrownSwordFliesAndKillsAnEnemy()
+    {
+        Load("lvl1", () => Level());
+        var enemy = Enemy();
+        var sounds = Thrower();
+        Input.buttons.Add("Fire1");
+        Engine.Step(0.1f);
+        var sword = GameObject.Find("sword(Clone)");
+        Assert.Equal(new Vector3(1f, 2f, 0f), sword.transform.position);
+        Assert.Single(sounds.played);
+        Run(0.2f);
+        Assert.Equal(3f, sword.transform.position.x, 0.01f);
+        Touch(sword.transform, hero.transform);
+        Engine.Step(0.1f);
+        Assert.True(sword);
+        Touch(sword.transform, enemy);
+        Engine.Step(0.1f);
+        Assert.False(sword);
+        Assert.False(enemy.gameObject);
+        Assert.Single(enemy.transform.parent.GetComponent<AudioSource>().played);
+        Assert.NotNull(GameObject.Find("deadEnemy(Clone)"));
+    }
+
+    [Fact]
+    public void NoOtherSwordUntilTheFireRatePasses()
+    {
+        Load("lvl1", () => Level());
+        var sounds = Thrower();
+        for (int i = 0; i < 2; i++)
+        {
+            Input.buttons.Add("Fire1");
+            Engine.Step(0.1f);
+        }
+        Assert.Single(sounds.played);
+        Run(3.2f);
+        Input.buttons.Add("Fire1");
+        Engine.Step(0.1f);
+        Assert.Equal(2, sounds.played.Count);
+    }
+
+    // the hero's FireWeapon, with a fire point at (1, 2) and a sword prefab flying at 10 a second
+    AudioSource Thrower()
+    {
+        var fire = hero.AddComponent<FireWeapon>();
+        var point = new GameObject("firePoint");
+        point.transform.position = new Vector3(1f, 2f, 0f);
+        var sword = Inactive("sword");
+        Engine.Set(sword.AddComponent<SwordLogic>(), "speed", 10f);
+        Engine.Set(fire, "firePoint", point.transform);
+        Engine.Set(fire, "swordPrefab", sword.AddComponent<Rigidbody2D>());
+        Engine.Set(fire, "sonidoDisparo", new AudioClip());
+        return hero.AddComponent<AudioSource>();
+    }
+
+    GameObject button;
+
+    // the hub: the hero with ControlInteractividad and CArgarUltimaPosicion, and a manual door to lvl1
+    void Hub()
+    {
+        Level(true);
+        Engine.Set(hero.AddComponent<ControlInteractividad>(), "btnInteractuar", button = Inactive("interact"));
+        Engine.Set(hero.AddComponent<CArgarUltimaPosicion>(), "_player", hero.transform);
+        var door = Add<DoorLogic>("door");
+        door.transform.position = new Vector3(12.5f, 3f, 0f);
+        Engine.Set(door, "automatica", false);
+        Engine.Set(door, "nivel", "lvl1");
+    }
+
+    [Fact]
+    public void AManualDoorTakesTheHeroThroughTheLoadingScreen()
+    {
+        Load("lvlSelect", Hub);
+        var door = GameObject.Find("door").transform;
+        Touch(door, hero.transform);
+        Assert.True(button.activeSelf);
+        Touch(door, hero.transform, "OnTriggerExit2D");
+        Assert.False(button.activeSelf);
+        Touch(door, hero.transform);
+        Engine.scenes["loadingScreen"] = () => Add<LoadingScreen>("loading");
+        Engine.scenes["lvl1"] = () => Level();
+        hero.GetComponent<ControlInteractividad>().BtnInteractuar();
+        Engine.Step(0.1f);
+        Assert.Equal("loadingScreen", SceneManager.GetActiveScene().name);
+        Engine.Step(0.1f);
+        Assert.Equal("lvl1", SceneManager.GetActiveScene().name);
+    }
+
+    [Fact]
+    public void BackInTheHubTheHeroStandsAtTheLastDoor()
+    {
+        Load("lvlSelect", Hub);
+        Touch(GameObject.Find("door").transform, hero.transform);
+        Load("lvlSelect", Hub);
+        Assert.Equal(new Vector3(12.5f, 3f, 0f), hero.transform.position);
     }
 }

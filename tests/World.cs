@@ -21,7 +21,7 @@ public abstract class World
     protected World()
     {
         Engine.Reset();
-        CultureInfo.CurrentUICulture = new CultureInfo("en-US");
+        CultureInfo.CurrentCulture = CultureInfo.CurrentUICulture = new CultureInfo("en-US");
     }
 
     protected static void Spanish() => CultureInfo.CurrentUICulture = new CultureInfo("es-ES");
