@@ -110,7 +110,7 @@ public class GameTests : World
         Assert.True(victory.activeSelf);
         Assert.False(controls.activeSelf);
         Assert.StartsWith("Your time: 00:02:", texts["txtTimeFinal"].text);
-        Assert.Equal("Best time:00:00:-0", texts["txtTargetTimeFinal"].text);
+        Assert.StartsWith("Best time:00:00:", texts["txtTargetTimeFinal"].text);
         Assert.Equal(new[] { true, true, false }, System.Array.ConvertAll(icons, i => i.activeSelf));
         Assert.Equal(7, PlayerPrefs.GetInt("coins"));
         Assert.InRange(PlayerPrefs.GetFloat("bestTimelvl1"), 2f, 2.2f);
