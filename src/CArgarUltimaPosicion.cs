@@ -1,3 +1,4 @@
+using System.Globalization;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 
@@ -8,7 +9,8 @@ public class CArgarUltimaPosicion : MonoBehaviour
     // Start is called before the first frame update
     void Start()
     {
+        if (!PlayerPrefs.HasKey(Constants.curDoorKeyName)) return; // ninguna puerta guardada aun
         string[] coords = PlayerPrefs.GetString(Constants.curDoorKeyName).Split(',');
-        _player.position = new Vector3(float.Parse(coords[0]),float.Parse(coords[1]),float.Parse(coords[2]));    
+        _player.position = new Vector3(float.Parse(coords[0], CultureInfo.InvariantCulture),float.Parse(coords[1], CultureInfo.InvariantCulture),float.Parse(coords[2], CultureInfo.InvariantCulture));    
     }
 }

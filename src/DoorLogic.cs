@@ -1,3 +1,4 @@
+using System;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 
@@ -38,7 +39,7 @@ public class DoorLogic : MonoBehaviour
          }
          else{
              otro.SendMessage("HabilitarInteractividad",gameObject);
-             PlayerPrefs.SetString( Constants.curDoorKeyName, transform.position.x + "," + transform.position.y + "," + transform.position.z);
+             PlayerPrefs.SetString( Constants.curDoorKeyName, FormattableString.Invariant($"{transform.position.x},{transform.position.y},{transform.position.z}"));
          }
      }
   }

@@ -47,7 +47,7 @@ public class EnemyLogic : MonoBehaviour {
         else{
             moveVelocity = -speed;
         }
-      rot.y = 180;
+      rot = Quaternion.Euler(0, 180, 0);
       transform.rotation = rot;
     }
     if ( newInVel > 0.1f)
@@ -58,7 +58,7 @@ public class EnemyLogic : MonoBehaviour {
         else{
           moveVelocity = speed;
         }
-      rot.y = 0;
+      rot = Quaternion.Euler(0, 0, 0);
       transform.rotation = rot;
     }
 

@@ -1,3 +1,6 @@
+using System;
+using System.Globalization;
+using System.IO;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
@@ -247,10 +250,12 @@ public class GameTests : World
         var enemy = Enemy();
         var body = enemy.GetComponent<Rigidbody2D>();
         Assert.Equal(2f, body.velocity.x);
+        Assert.Equal(1f, enemy.transform.rotation.w); // facing right: no turn
         Assert.True(enemy.GetComponent<Animator>().GetBool("caminar"));
         Touch(enemy, Add<Collider2D>("edge", "limite"));
         Engine.Step(0.1f);
         Assert.Equal(-2f, body.velocity.x);
+        Assert.Equal(1f, enemy.transform.rotation.y, 5); // half a turn about y
         Run(1f);
         Touch(enemy, hero.transform, "OnTriggerStay2D");
         Assert.False(hearts[2].activeSelf);
@@ -364,7 +369,14 @@ public class GameTests : World
     [Fact]
     public void BackInTheHubTheHeroStandsAtTheLastDoor()
     {
-        Load("lvlSelect", Hub);
+        var log = new StringWriter();
+        var console = Console.Out;
+        Console.SetOut(log);
+        Load("lvlSelect", Hub); // no door saved yet: the hero stays where the scene puts him
+        Console.SetOut(console);
+        Assert.Empty(log.ToString());
+        Assert.Equal(new Vector3(0f, 0f, 0f), hero.transform.position);
+        CultureInfo.CurrentCulture = new CultureInfo("es-ES"); // a decimal comma
         Touch(GameObject.Find("door").transform, hero.transform);
         Load("lvlSelect", Hub);
         Assert.Equal(new Vector3(12.5f, 3f, 0f), hero.transform.position);

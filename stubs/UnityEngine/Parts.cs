@@ -22,6 +22,15 @@ namespace UnityEngine
     public struct Quaternion
     {
         public float x, y, z, w;
+
+        // degrees about z, then x, then y, as Unity turns them
+        public static Quaternion Euler(float x, float y, float z)
+        {
+            float h = MathF.PI / 360f, cx = MathF.Cos(x * h), sx = MathF.Sin(x * h), cy = MathF.Cos(y * h), sy = MathF.Sin(y * h),
+                cz = MathF.Cos(z * h), sz = MathF.Sin(z * h);
+            return new Quaternion { x = cy * sx * cz + sy * cx * sz, y = sy * cx * cz - cy * sx * sz,
+                z = cy * cx * sz - sy * sx * cz, w = cy * cx * cz + sy * sx * sz };
+        }
     }
 
     public struct Color
@@ -77,6 +86,7 @@ namespace UnityEngine
         public static void SetInt(string key, int value) => prefs[key] = value;
         public static void SetFloat(string key, float value) => prefs[key] = value;
         public static void SetString(string key, string value) => prefs[key] = value;
+        public static bool HasKey(string key) => prefs.ContainsKey(key);
         public static void DeleteAll() => prefs.Clear();
     }
 
