@@ -15,7 +15,7 @@ public class AnimacionInicial : MonoBehaviour
     [SerializeField]
     Animator anim;
     int indice = 0;
-    bool textoCompelto = true;
+    bool textoCompleto = true;
     string msg = string.Empty;
     string msg1 = "Lowy: Where am I?...Why I'm here?";
     string msg2 = "Lowy: I need to find answers...";
@@ -38,13 +38,13 @@ public class AnimacionInicial : MonoBehaviour
                 _sprite.flipY = false;
                 mensaje.SetActive(true);
                 msg = msg1;
-                textoCompelto = false;
+                textoCompleto = false;
                 LlenarTexto();
                 faseAnimacion = 2;
             }
             
         }
-        if(faseAnimacion == 2 && textoCompelto)
+        if(faseAnimacion == 2 && textoCompleto)
         {
             print("fase 3");
             faseAnimacion = 3;
@@ -95,7 +95,7 @@ public class AnimacionInicial : MonoBehaviour
         }
         else
         {
-            textoCompelto = true;
+            textoCompleto = true;
         }
     }
 
