@@ -6,7 +6,7 @@ using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using Xunit;
 
-// J4, J6, J8, J12, J13, J14, J16, J17, J20
+// the hub and the levels: coins, doors, the elder, enemies, the sword, the level control, the loading screen
 public class GameTests : World
 {
     [Fact]

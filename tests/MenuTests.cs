@@ -4,7 +4,7 @@ using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using Xunit;
 
-// J1, J2, J3, J5, J7, J9, J10, J11, J15, J18, J19
+// the intro, the menus, the camera, daily coins, hints, remains, the shop and the lights
 public class MenuTests : World
 {
     [Theory]
